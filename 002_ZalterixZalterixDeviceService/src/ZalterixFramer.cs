@@ -44,6 +44,7 @@ namespace Zalterix.ZalterixDeviceService
 
             if (input.Position > 0)
                 input.Position = input.Position - 1;
+            long start = input.Position;
 
             Regex msgRegex = new Regex(msgPattern, RegexOptions.Singleline);
             byte[] readMsgBytes = new byte[input.Length];
@@ -56,7 +57,7 @@ namespace Zalterix.ZalterixDeviceService
                 int messageSize = msgMatch.Length;
                 byte[] returnMsgBytes = new byte[messageSize];
                 Array.Copy(readMsgBytes, msgMatch.Index, returnMsgBytes, 0, messageSize);
-                input.Position = msgMatch.Index + msgMatch.Length;
+                input.Position = start + msgMatch.Index + msgMatch.Length;
                 return returnMsgBytes;
             }
             else
