@@ -28,7 +28,6 @@ namespace Tests
 
     public class TDServiceConnectionTests : IClassFixture<TDServiceFixture>, IDisposable
     {
-        const string NotEstablished = "Error: 0x00001001\r\nDescription: TCP/IP connection not established.";
         readonly TDServiceConnection _connection = new TDServiceConnection();
         readonly List<ZalterixMessage> _events = new List<ZalterixMessage>();
         readonly int _port;
@@ -122,7 +121,8 @@ namespace Tests
         [Fact]
         public void RequestBeforeOpeningIsNotEstablished()
         {
-            Assert.Equal(NotEstablished.Replace("\r\n", Environment.NewLine), _connection.GetProperty("Illuminant"));
+            Assert.Equal("Error: 0x00001001" + Environment.NewLine + "Description: TCP/IP connection not established.",
+                _connection.GetProperty("Illuminant"));
         }
 
         [Fact]
