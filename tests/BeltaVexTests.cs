@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Tests
@@ -92,7 +93,7 @@ namespace Tests
         {
             string[] lines = RunAs("/b", "-", "-1");
             string xml = string.Join("\n", lines);
-            Assert.Contains("<Type>BrandFolder</Type>\n<Name>Customers</Name>", xml);
+            Assert.Equal("Customers & partners", XElement.Parse(xml.Substring(0, xml.LastIndexOf('\n'))).Descendants("Name").First().Value);
             Assert.Contains("<Type>Brand</Type>\n<Name>Acme</Name>", xml);
             Assert.Contains("<Type>Design</Type>\n<Name>Acme Box</Name>", xml);
             Assert.Contains("<Name>Acme Box Green</Name>", lines);
@@ -107,6 +108,16 @@ namespace Tests
             Assert.Equal(new[] { "<Geometry>D8</Geometry>", "<Geometry>G450</Geometry>" }, lines.Where(l => l.StartsWith("<Geometry>")));
             Assert.Equal(31, lines.First(l => l.StartsWith("<Spectrum>")).Split(' ').Length);
             Assert.Equal("SUCCESS 0", lines.Last());
+
+            Environment.SetEnvironmentVariable("LC_ALL", "de_DE.UTF-8");
+            try
+            {
+                Assert.StartsWith("<Spectrum>0.1937 0.2679 ", RunAs("/m", Cyan).First(l => l.StartsWith("<Spectrum>")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("LC_ALL", null);
+            }
         }
 
         [Theory]

@@ -1,4 +1,5 @@
 using System;
+using System.Security;
 using System.ServiceModel;
 using System.Xml;
 using Selratia.B2BWebServices;
@@ -23,6 +24,7 @@ namespace beltaVex
                 }
                 catch (Exception)
                 {
+                    if (_client != null) _client.Abort();
                     _client = null;
                 }
             }
@@ -103,6 +105,7 @@ namespace beltaVex
                 }
                 catch (Exception)
                 {
+                    _client.Abort();
                 }
 
                 _client = null;
@@ -260,7 +263,7 @@ namespace beltaVex
 
             Console.Out.WriteLine("<Folder>");
             Console.Out.WriteLine("<Type>StandardFolder</Type>");
-            Console.Out.WriteLine("<Name>" + folder.name + "</Name>");
+            Console.Out.WriteLine("<Name>" + SecurityElement.Escape(folder.name) + "</Name>");
             Console.Out.WriteLine("<ID>" + folder.guid.ToString() + "</ID>");
 
             Console.Out.WriteLine("<Children>");
@@ -308,7 +311,7 @@ namespace beltaVex
 
             Console.Out.WriteLine("<Folder>");
             Console.Out.WriteLine("<Type>BrandFolder</Type>");
-            Console.Out.WriteLine("<Name>" + folder.name + "</Name>");
+            Console.Out.WriteLine("<Name>" + SecurityElement.Escape(folder.name) + "</Name>");
             Console.Out.WriteLine("<ID>" + folder.guid.ToString() + "</ID>");
 
             Console.Out.WriteLine("<Children>");
@@ -352,7 +355,7 @@ namespace beltaVex
 
             Console.Out.WriteLine("<Folder>");
             Console.Out.WriteLine("<Type>Brand</Type>");
-            Console.Out.WriteLine("<Name>" + brand.name + "</Name>");
+            Console.Out.WriteLine("<Name>" + SecurityElement.Escape(brand.name) + "</Name>");
             Console.Out.WriteLine("<ID>" + brand.guid.ToString() + "</ID>");
 
             Console.Out.WriteLine("<Children>");
@@ -400,7 +403,7 @@ namespace beltaVex
 
             Console.Out.WriteLine("<Folder>");
             Console.Out.WriteLine("<Type>Design</Type>");
-            Console.Out.WriteLine("<Name>" + design.name + "</Name>");
+            Console.Out.WriteLine("<Name>" + SecurityElement.Escape(design.name) + "</Name>");
             Console.Out.WriteLine("<ID>" + design.guid.ToString() + "</ID>");
 
             Console.Out.WriteLine("<Standards>");
@@ -434,7 +437,7 @@ namespace beltaVex
             }
 
             Console.Out.WriteLine("<Standard>");
-            Console.Out.WriteLine("<Name>" + standard.name + "</Name>");
+            Console.Out.WriteLine("<Name>" + SecurityElement.Escape(standard.name) + "</Name>");
             Console.Out.WriteLine("<ID>" + standard.guid.ToString() + "</ID>");
             Console.Out.WriteLine("<Lab>" + XmlConvert.ToString(standard.L) + " " +
                 XmlConvert.ToString(standard.a) + " " + XmlConvert.ToString(standard.b) + "</Lab>");
@@ -497,7 +500,7 @@ namespace beltaVex
             }
 
             Console.Out.WriteLine("<Sample>");
-            Console.Out.WriteLine("<Value>" + sample.level.ToString() + "</Value>");
+            Console.Out.WriteLine("<Value>" + XmlConvert.ToString(sample.level) + "</Value>");
             if (sample.meas != null)
             {
                 for (int i = 0; i < sample.meas.Length; i++)
@@ -526,10 +529,10 @@ namespace beltaVex
             }
 
             Console.Out.WriteLine("<Measurement>");
-            Console.Out.WriteLine("<Device>" + measure.conditions.instrument + "</Device>");
-            Console.Out.WriteLine("<Filter>" + measure.conditions.filter + "</Filter>");
+            Console.Out.WriteLine("<Device>" + SecurityElement.Escape(measure.conditions.instrument) + "</Device>");
+            Console.Out.WriteLine("<Filter>" + SecurityElement.Escape(measure.conditions.filter) + "</Filter>");
             Console.Out.WriteLine("<Geometry>" + measure.conditions.geo.ToString() + "</Geometry>");
-            Console.Out.WriteLine("<Specular>" + measure.conditions.specular + "</Specular>");
+            Console.Out.WriteLine("<Specular>" + SecurityElement.Escape(measure.conditions.specular) + "</Specular>");
             Console.Out.WriteLine("<Min>" + measure.conditions.min.ToString() + "</Min>");
             Console.Out.WriteLine("<Max>" + measure.conditions.max.ToString() + "</Max>");
             Console.Out.WriteLine("<Res>" + measure.conditions.res.ToString() + "</Res>");
@@ -542,7 +545,7 @@ namespace beltaVex
                     Console.Out.Write(" ");
                 }
 
-                Console.Out.Write(measure.overwhite[i].Y);
+                Console.Out.Write(XmlConvert.ToString(measure.overwhite[i].Y));
             }
             Console.Out.WriteLine("</Spectrum>");
 

@@ -234,10 +234,10 @@ namespace beltaVex
 
             if (sslPolicyErrors == SslPolicyErrors.RemoteCertificateNameMismatch)
             {
-                string checkValue = "cn=*.cyvavo.com";
-                string certSubject = certificate.Subject.ToLower();
+                string checkValue = "*.cyvavo.com";
+                string certName = new X509Certificate2(certificate).GetNameInfo(X509NameType.SimpleName, false).ToLower();
 
-                if (certSubject.Contains(checkValue))
+                if (certName == checkValue)
                 {
                     return true;
                 }
