@@ -34,17 +34,17 @@ namespace Tests
         [Fact]
         public void FramerReturnsTheFirstMessageAndKeepsAPartialOne()
         {
-            string first = Encoding.UTF8.GetString(Encode("Init", "Init", "A")).Trim();
+            string first = Encoding.UTF8.GetString(Encode("Init", "Init", "Grün")).Trim();
             string second = Encoding.UTF8.GetString(Encode("Init", "Init", "B")).Trim();
             string partial = second.Substring(0, 30);
-            string input = "noise " + first + "\n" + partial;
+            string input = "Rauschen über " + first + "\n" + partial;
 
             Assert.Equal(first, new ZalterixFramer().nextToken(ref input));
             Assert.Equal(partial, input);
             Assert.Equal("", new ZalterixFramer().nextToken(ref input));
             Assert.Equal(partial, input);
 
-            MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(first + second));
+            MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes("ü" + first + second));
             Assert.Equal(first, Encoding.UTF8.GetString(new ZalterixFramer().nextToken(stream)));
             Assert.Equal(second, Encoding.UTF8.GetString(new ZalterixFramer().nextToken(stream)));
             Assert.Null(new ZalterixFramer().nextToken(stream));

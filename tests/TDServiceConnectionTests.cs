@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using Zalterix.ZalterixDeviceService;
@@ -90,6 +91,8 @@ namespace Tests
             Open();
             Assert.Equal("D65", _connection.SetProperty("Illuminant", "D65"));
             Assert.Equal("D65", _connection.GetProperty("Illuminant"));
+            Assert.Equal("Weiß", _connection.SetProperty("Background", "Weiß"));
+            Assert.Equal("Weiß", _connection.GetProperty("Background"));
         }
 
         [Fact]
@@ -151,6 +154,38 @@ namespace Tests
         }
 
         [Fact]
+        public void ReplyFollowedByAnEventInOneReadIsTheAnswer()
+        {
+            TcpListener service = new TcpListener(IPAddress.Loopback, 0);
+            service.Start();
+            try
+            {
+                Assert.True(_connection.OpenTCPIPConnection("127.0.0.1", ((IPEndPoint)service.LocalEndpoint).Port));
+                Task.Run(() =>
+                {
+                    NetworkStream stream = service.AcceptTcpClient().GetStream();
+                    stream.Read(new byte[4096], 0, 4096);
+                    byte[] answer = new ZalterixEncoder().encode(new ZalterixMessage("GetValues", "Lab", "52.1 -3.4 20.7"))
+                        .Concat(new ZalterixEncoder().encode(new ZalterixMessage("Event", "ConnectionState", "True"))).ToArray();
+                    stream.Write(answer, 0, answer.Length);
+                });
+                Assert.Equal("52.1 -3.4 20.7", _connection.GetValues("Lab"));
+            }
+            finally
+            {
+                service.Stop();
+            }
+        }
+
+        [Fact]
+        public void ClosingFromAnEventEndsTheWaitAsNotEstablished()
+        {
+            Open();
+            _connection.MessageEvent += (sender, ea) => _connection.CloseTCPIPConnection();
+            Assert.StartsWith("Error: 0x00001001", _connection.Connect("TKSpectro"));
+        }
+
+        [Fact]
         public void RequestWhileAnotherWaitsIsBusyAndLogged()
         {
             Open();
@@ -159,7 +194,7 @@ namespace Tests
             {
                 if (ea.Message.MessageName == "ConnectionState") busy = _connection.GetProperty("Illuminant");
             };
-            _connection.Connect("TKSpectro");
+            Assert.Equal("TKSpectro", _connection.Connect("TKSpectro"));
             Assert.Equal("Error: 0x00001002" + Environment.NewLine + "Description: TCP/IP connection busy.", busy);
             EventLog log = new EventLog("TDServiceLog");
             string entry = log.Entries[log.Entries.Count - 1].Message;

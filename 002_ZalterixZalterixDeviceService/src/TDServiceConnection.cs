@@ -24,6 +24,7 @@ namespace Zalterix.ZalterixDeviceService
         private bool m_timeout = false;
         private ZalterixMessage m_lastMessage = null;
         private string m_buffer = "";
+        private Decoder m_utf8Decoder = Encoding.UTF8.GetDecoder();
         private string m_waitForType = "";
         private string m_waitForName = "";
         private string m_waitForData = "";
@@ -192,6 +193,7 @@ namespace Zalterix.ZalterixDeviceService
             // m_buffer until the framer returns empty. A partial message stays in m_buffer for a
             // later tick.
             byte[] byBuffer = new byte[32];
+            char[] chBuffer = new char[Encoding.UTF8.GetMaxCharCount(byBuffer.Length)];
             if (m_tCPClient == null) return;
             if (!m_tCPClient.Connected) return;
 
@@ -205,10 +207,11 @@ namespace Zalterix.ZalterixDeviceService
                 while (m_netStream.DataAvailable)
                 {
                     byteCount = m_netStream.Read(byBuffer, 0, byBuffer.Length);
-                    sb.Append(Encoding.UTF8.GetString(byBuffer, 0, byteCount));
+                    // The decoder keeps a character split across reads until its last bytes arrive.
+                    sb.Append(chBuffer, 0, m_utf8Decoder.GetChars(byBuffer, 0, byteCount, chBuffer, 0));
                 }
                 m_buffer += sb;
-                m_buffer = m_buffer.Trim();
+                m_buffer = m_buffer.TrimStart();
                 
                 ZalterixFramer framer = new ZalterixFramer();
                 string msg = "";
@@ -257,9 +260,11 @@ namespace Zalterix.ZalterixDeviceService
         public bool CloseTCPIPConnection()
         {
             // The timers only exist while a client exists. With no connection this does nothing,
-            // and it always returns true.
+            // and it always returns true. A request still marked as pending ends with the
+            // connection, so the next one is not refused as busy.
             if (m_tCPClient != null)
             {
+                ResetWaitFor();
                 m_tmrTCPIP.Enabled = false;
                 m_tmrTCPIP = null;
 
@@ -275,12 +280,11 @@ namespace Zalterix.ZalterixDeviceService
         private void RaiseMessage(ZalterixMessage msg)
         {
             // ReceivedAnswer polls m_lastMessage. Every message reaches MessageEvent, and only one
-            // matching the pending type and name, compared case-insensitively, becomes the reply
-            // data.
-            m_lastMessage = msg;
-
+            // matching the pending type and name, compared case-insensitively, becomes the last
+            // message and the reply data, so a later message in the same read can't replace it.
             if (m_waitForType.ToUpper() == msg.MessageType.ToUpper() && m_waitForName.ToUpper() == msg.MessageName.ToUpper())
             {
+                m_lastMessage = msg;
                 m_waitForData = msg.Data;
                 RaiseMessageEvent(new ZalterixMessageEventArgs(msg));
             }
@@ -332,11 +336,9 @@ namespace Zalterix.ZalterixDeviceService
         public string GetProperty(string name)
         {
             // If a request is still pending, nothing is sent and a busy error is logged and
-            // returned. Clearing the pending wait also disables the timeout timer, which ends the
-            // outer wait loop through ReceivedAnswer.
+            // returned. The pending request goes on waiting for its own reply.
             if (m_waitForType != "")
             {
-                ResetWaitFor();
                 string retStr = "Error: 0x00001002" + Environment.NewLine + "Description: TCP/IP connection busy.";
                 writeEventLogEntry("GetProperty", name, retStr);
                 return retStr;
@@ -351,7 +353,6 @@ namespace Zalterix.ZalterixDeviceService
         {
             if (m_waitForType != "")
             {
-                ResetWaitFor();
                 string retStr = "Error: 0x00001002" + Environment.NewLine + "Description: TCP/IP connection busy.";
                 writeEventLogEntry("SetProperty", name, retStr);
                 return retStr;
@@ -365,7 +366,6 @@ namespace Zalterix.ZalterixDeviceService
         {
             if (m_waitForType != "")
             {
-                ResetWaitFor();
                 string retStr = "Error: 0x00001002" + Environment.NewLine + "Description: TCP/IP connection busy.";
                 writeEventLogEntry("GetValues", valueName, retStr);
                 return retStr;
@@ -392,7 +392,6 @@ namespace Zalterix.ZalterixDeviceService
         {
             if (m_waitForType != "")
             {
-                ResetWaitFor();
                 string retStr = "Error: 0x00001002" + Environment.NewLine + "Description: TCP/IP connection busy.";
                 writeEventLogEntry("DisConnect", "Disconnect", retStr);
                 return retStr;
@@ -446,6 +445,8 @@ namespace Zalterix.ZalterixDeviceService
                 else
                 {
                     ResetWaitFor();
+                    // A MessageEvent handler may have closed the connection during the wait.
+                    if (m_tCPClient == null) return "Error: 0x00001001" + System.Environment.NewLine + "Description: TCP/IP connection not established.";
                     Debug.WriteLine("Received Message Type: " + type + "  Name: " + name + "  Data: " + m_waitForData);
                     // When no wait was set up, as for Connect without TKRegister or TKSpectro,
                     // this returns at once with the Data last stored.
@@ -481,8 +482,9 @@ namespace Zalterix.ZalterixDeviceService
         /// </returns>
         private bool ReceivedAnswer(string type, string name)
         {
-            // A disabled timeout timer means no wait is active, so the request counts as answered.
-            if (!m_tmrTimeout.Enabled) return true;
+            // A disabled timeout timer means no wait is active, so the request counts as answered,
+            // and so does a connection closed during the wait.
+            if (m_tmrTimeout == null || !m_tmrTimeout.Enabled) return true;
             // ServiceLocale requests never wait for a reply.
             if (name == "ServiceLocale") return true; 
             if (m_lastMessage == null) return false;
@@ -521,7 +523,7 @@ namespace Zalterix.ZalterixDeviceService
         {
             // m_timeout is cleared so the next wait starts fresh. m_waitForData is kept.
             Debug.WriteLine("+++ Resetting wait for: " + m_waitForType + " " + m_waitForName);
-            m_tmrTimeout.Enabled = false;
+            if (m_tmrTimeout != null) m_tmrTimeout.Enabled = false;
             m_timeout = false;
 
             m_waitForType = "";

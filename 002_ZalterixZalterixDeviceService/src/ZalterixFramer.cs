@@ -14,15 +14,15 @@ namespace Zalterix.ZalterixDeviceService
         }
 
         /// <summary>
-        /// Removes the returned message and any text before it from input. The rest is trimmed
-        /// either way.
+        /// Removes the returned message and any text before it from input. The rest loses its
+        /// leading white space either way.
         /// </summary>
         public string nextToken(ref string input)
         {
             byte[] inputBytes = Encoding.UTF8.GetBytes(input);
             MemoryStream ms = new MemoryStream(inputBytes);
             byte[] returnBytes = nextTokenDelimiter(ms);
-            input = input.Substring((int)ms.Position).Trim();
+            input = Encoding.UTF8.GetString(inputBytes, (int)ms.Position, inputBytes.Length - (int)ms.Position).TrimStart();
             if (returnBytes == null) return "";
             return Encoding.UTF8.GetString(returnBytes);
         }
@@ -54,10 +54,11 @@ namespace Zalterix.ZalterixDeviceService
 
             if (msgMatch.Success)
             {
-                int messageSize = msgMatch.Length;
+                int messageIndex = Encoding.UTF8.GetByteCount(readMsg.Substring(0, msgMatch.Index));
+                int messageSize = Encoding.UTF8.GetByteCount(msgMatch.Value);
                 byte[] returnMsgBytes = new byte[messageSize];
-                Array.Copy(readMsgBytes, msgMatch.Index, returnMsgBytes, 0, messageSize);
-                input.Position = start + msgMatch.Index + msgMatch.Length;
+                Array.Copy(readMsgBytes, messageIndex, returnMsgBytes, 0, messageSize);
+                input.Position = start + messageIndex + messageSize;
                 return returnMsgBytes;
             }
             else
