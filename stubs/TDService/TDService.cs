@@ -46,10 +46,12 @@ namespace TDServiceStub
                 ZalterixFramer framer = new ZalterixFramer();
                 string buffer = "";
                 byte[] chunk = new byte[4096];
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(chunk.Length)];
+                Decoder utf8 = Encoding.UTF8.GetDecoder();
                 int count;
                 while ((count = stream.Read(chunk, 0, chunk.Length)) > 0)
                 {
-                    buffer += Encoding.UTF8.GetString(chunk, 0, count);
+                    buffer += new string(chars, 0, utf8.GetChars(chunk, 0, count, chars, 0));
                     string token;
                     while ((token = framer.nextToken(ref buffer)).Length > 0)
                     {
