@@ -50,7 +50,7 @@ namespace beltaVex
             }
         }
 
-        public string UserPassowrd
+        public string UserPassword
         {
             get
             {
@@ -121,7 +121,7 @@ namespace beltaVex
 
             UserCredentials userCredentials = new UserCredentials();
             userCredentials.user = UserName;
-            userCredentials.pw = UserPassowrd;
+            userCredentials.pw = UserPassword;
 
             Filter filter = new Filter();
             filter.geo = Selratia.B2BWebServices.Geometry.Any;
@@ -166,7 +166,7 @@ namespace beltaVex
 
             UserCredentials userCredentials = new UserCredentials();
             userCredentials.user = UserName;
-            userCredentials.pw = UserPassowrd;
+            userCredentials.pw = UserPassword;
 
             Filter filter = new Filter();
             filter.geo = Selratia.B2BWebServices.Geometry.Any;
@@ -211,7 +211,7 @@ namespace beltaVex
 
             UserCredentials userCredentials = new UserCredentials();
             userCredentials.user = UserName;
-            userCredentials.pw = UserPassowrd;
+            userCredentials.pw = UserPassword;
 
             Filter filter = new Filter();
             filter.geo = Selratia.B2BWebServices.Geometry.Any;

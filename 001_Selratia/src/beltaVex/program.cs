@@ -29,7 +29,7 @@ namespace beltaVex
             if (args.Length >= 3)
             {
                 proxy.UserName = args[1];
-                proxy.UserPassowrd = args[2];
+                proxy.UserPassword = args[2];
             }
 
             string[] mainArgs = null;
@@ -66,7 +66,7 @@ namespace beltaVex
                     else
                     {
                         proxy.UserName = mainArgs[1];
-                        proxy.UserPassowrd = mainArgs[2];
+                        proxy.UserPassword = mainArgs[2];
 
                         Console.Out.WriteLine("SUCCESS 0");
                     }
