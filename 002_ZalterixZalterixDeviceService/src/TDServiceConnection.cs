@@ -248,8 +248,8 @@ namespace Zalterix.ZalterixDeviceService
             }
             if (msg.MessageName == "WiFiIsConnected" || msg.MessageName == "WiFiConnected")
             {
-                if (msg.Data == "False") m_WiFiconnected = false; ;
-                if (msg.Data == "True") m_WiFiconnected = true; ;
+                if (msg.Data == "False") m_WiFiconnected = false;
+                if (msg.Data == "True") m_WiFiconnected = true;
             }
         }
 
@@ -345,8 +345,7 @@ namespace Zalterix.ZalterixDeviceService
             }
             WaitInitMessage();
             Debug.WriteLine("GetProperty: " + name);
-            string ret = WaitForMessage("GetProperty", name, "");
-            return ret;
+            return WaitForMessage("GetProperty", name, "");
         }
 
         public string SetProperty(string name, string data)

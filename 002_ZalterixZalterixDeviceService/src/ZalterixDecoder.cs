@@ -19,9 +19,9 @@ namespace Zalterix.ZalterixDeviceService
         /// all found, otherwise null. Because ".*" stops at a line break, type and name each take
         /// the rest of one line.
         /// </summary>
-        public object decode(byte[] package)
+        public object decode(byte[] packet)
         {
-            string msg = Encoding.UTF8.GetString(package);
+            string msg = Encoding.UTF8.GetString(packet);
             Regex typeRegex = new Regex("TYPE: .*");
             Regex nameRegex = new Regex("NAME: .*");
             // Singleline lets the lazy match span line breaks and stop at the first END_DATA.
